@@ -64,6 +64,7 @@ namespace Circuiti
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Circuiti logici";
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Intro_Paint);
+            this.ResizeEnd += new System.EventHandler(this.frmMain_ResizeEnd);
             this.ResumeLayout(false);
 
         }
