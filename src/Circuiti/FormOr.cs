@@ -425,9 +425,10 @@ namespace Circuiti
 
 						// This compares Image references, so it relies on the exact intAcceso
 						// instance assigned at the first stop. Either switch being on is enough to
-						// park in the woods.
+						// light the lamp and park in the woods.
 						if(picInt1.Image == intAcceso)
 						{
+							picLamp.Image = lampAccesa;
 							prova1 = "Puoi comunque parcheggiare nel BOSCO";
 						}
 						else
@@ -481,9 +482,10 @@ namespace Circuiti
 				MessageBox.Show("Brave!");
 			}
 
-			// Any key resets the board. array1 is not reshuffled, so the cars return to the same
-			// slots, though the image may change.
+			// Any key resets and repaints the board. array1 is not reshuffled, so the cars return
+			// to the same slots, though the image may change.
 			ResetBoard();
+			pieceBox.Invalidate();
 		}
 
 		private void Form1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
