@@ -241,6 +241,7 @@ namespace Circuiti
                 chessPieces.Add(p);
 
             }
+            bm.Dispose();
 
         }
 
@@ -256,10 +257,13 @@ namespace Circuiti
             formGraphics.DrawRectangle(myPen, stop0);
             Font drawFont = new Font("Arial", 24);
             formGraphics.DrawString("Stop!", drawFont, Brushes.Blue, stop0);
+            myPen.Dispose();
             myPen = new Pen(Brushes.Green, 2);
 
             formGraphics.DrawRectangle(myPen, stop1);
             formGraphics.DrawString("Stop!", drawFont, Brushes.Red, stop1);
+            myPen.Dispose();
+            drawFont.Dispose();
         }
 
 
@@ -415,13 +419,15 @@ namespace Circuiti
             // A red wire runs from the lamp's bottom to the battery's top. The blue lines link the
             // lamp side past both switches to the battery's bottom.
             formGraphics.DrawLine(myPen, new Point(picLamp.Left + picLamp.Width / 2, picLamp.Top+ picLamp.Height), new Point(picPila.Left + picPila.Width / 2, picPila.Top));
+            myPen.Dispose();
             myPen = new Pen(Brushes.Blue, 3);
-            formGraphics.DrawLine(myPen, new Point(picLamp.Left , picLamp.Top + picLamp.Height-6), new Point(picInt1.Left + picInt1.Left / 2, picLamp.Top + picLamp.Height-6));
+            formGraphics.DrawLine(myPen, new Point(picLamp.Left , picLamp.Top + picLamp.Height-6), new Point(picInt1.Left + picInt1.Width / 2, picLamp.Top + picLamp.Height-6));
             formGraphics.DrawLine(myPen, new Point(picInt1.Left + picInt1.Width / 2, picLamp.Top + picLamp.Height - 6), new Point(picInt1.Left + picInt1.Width / 2, picInt1.Top));
             formGraphics.DrawLine(myPen, new Point(picInt2.Left + picInt2.Width / 2, picLamp.Top + picLamp.Height - 6), new Point(picInt2.Left + picInt2.Width / 2, picInt1.Top));
             formGraphics.DrawLine(myPen, new Point(picInt1.Left + picInt1.Width / 2, picInt2.Top + picInt2.Height), new Point(picInt1.Left + picInt1.Width / 2, picPila.Top + picPila.Height));
             formGraphics.DrawLine(myPen, new Point(picInt2.Left + picInt2.Width / 2, picInt2.Top + picInt2.Height), new Point(picInt2.Left + picInt2.Width / 2, picPila.Top + picPila.Height));
-            formGraphics.DrawLine(myPen, new Point(picPila.Left + picPila.Width / 2, picPila.Top + picPila.Height), new Point(picInt1.Left + picInt1.Left / 2, picPila.Top + picPila.Height));
+            formGraphics.DrawLine(myPen, new Point(picPila.Left + picPila.Width / 2, picPila.Top + picPila.Height), new Point(picInt1.Left + picInt1.Width / 2, picPila.Top + picPila.Height));
+            myPen.Dispose();
 
         }
 

@@ -120,6 +120,7 @@ namespace Circuiti
 				chessPieces.Add(thePiece);
 
 			}
+			myImage.Dispose();
 		}
 
 		/// <summary> 
@@ -269,11 +270,14 @@ namespace Circuiti
 			Font myFont = new Font("Arial",24);
 			g.DrawString("Stop!",myFont,Brushes.Blue,stop0);
 
+			pen.Dispose();
 			pen = new Pen(Brushes.Green, 2);
 
 			g.DrawRectangle(pen, stop1);
 
 			g.DrawString("Stop!",myFont,Brushes.Red,stop1);
+			pen.Dispose();
+			myFont.Dispose();
 
 		}
 				
@@ -463,14 +467,16 @@ namespace Circuiti
 			Pen pen = new Pen(Brushes.Red, 3);
 			g.DrawLine(pen,new Point(picLamp.Left+picLamp.Width/2, picLamp.Top+picLamp.Height), new Point(picPila.Left+picPila.Width/2,picPila.Top));
 
+			pen.Dispose();
 			pen = new Pen(Brushes.Blue, 3);
-			g.DrawLine(pen, new Point(picLamp.Left,picLamp.Top+picLamp.Height-6), new Point(picInt1.Left+picInt1.Left/2, picLamp.Top+picLamp.Height-6));
+			g.DrawLine(pen, new Point(picLamp.Left,picLamp.Top+picLamp.Height-6), new Point(picInt1.Left+picInt1.Width/2, picLamp.Top+picLamp.Height-6));
 			g.DrawLine(pen, new Point(picInt1.Left+picInt1.Width/2,picLamp.Top+picLamp.Height-6), new Point(picInt1.Left+picInt1.Width/2, picInt1.Top));
 			g.DrawLine(pen, new Point(picInt2.Left+picInt2.Width/2,picLamp.Top+picLamp.Height-6), new Point(picInt2.Left+picInt2.Width/2, picInt1.Top));
 
 			g.DrawLine(pen, new Point(picInt1.Left+picInt1.Width/2, picInt2.Top+picInt2.Height), new Point(picInt1.Left+picInt1.Width/2, picPila.Top+picPila.Height));
 			g.DrawLine(pen, new Point(picInt2.Left+picInt2.Width/2, picInt2.Top+picInt2.Height), new Point(picInt2.Left+picInt2.Width/2, picPila.Top+picPila.Height));
-			g.DrawLine(pen, new Point(picPila.Left+picPila.Width/2,picPila.Top+picPila.Height), new Point(picInt1.Left+picInt1.Left/2, picPila.Top+picPila.Height));
+			g.DrawLine(pen, new Point(picPila.Left+picPila.Width/2,picPila.Top+picPila.Height), new Point(picInt1.Left+picInt1.Width/2, picPila.Top+picPila.Height));
+			pen.Dispose();
 
 		}
 

@@ -116,6 +116,7 @@ namespace Circuiti
             Graphics formGraphics = e.Graphics;
             Font drawFont = new Font("Arial", 14);
             formGraphics.DrawString("Realizzato da Mario Rossi", drawFont, Brushes.Blue, new Rectangle(new Point(100, 350), new Size(180, 90)));
+            drawFont.Dispose();
         }
     }
     internal static class Program
