@@ -165,7 +165,7 @@ namespace Circuiti
             this.Name = "FormAnd";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Circuito \"AND\"";
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.Form2_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.FormAnd_Paint);
             ((System.ComponentModel.ISupportInitialize)(this.pieceBox)).EndInit();
             this.panelOR.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picInt1)).EndInit();
@@ -250,7 +250,7 @@ namespace Circuiti
         {
             gLeft.DrawImage(myP.myImage, myP.myX, myP.myY, myP.myImage.Width * myP.myScale, myP.myImage.Height * myP.myScale);
         }
-        private void Form2_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void FormAnd_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             Graphics formGraphics = e.Graphics;
             Pen myPen = new Pen(Brushes.Red, 2);

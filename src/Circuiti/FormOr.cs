@@ -242,9 +242,9 @@ namespace Circuiti
             this.Name = "FormOr";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Circuito \"OR\"";
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.Form1_Paint);
-            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Form1_KeyPress);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form1_KeyDown);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.FormOr_Paint);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormOr_KeyPress);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormOr_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.pieceBox)).EndInit();
             this.panelOR.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picInt1)).EndInit();
@@ -259,7 +259,7 @@ namespace Circuiti
 
 		#endregion
         
-		private void Form1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void FormOr_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{			
 			Graphics g = e.Graphics;
 
@@ -480,7 +480,7 @@ namespace Circuiti
 
 		}
 
-		private void Form1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void FormOr_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
                         
 			if(e.KeyCode == Keys.F10)
@@ -494,7 +494,7 @@ namespace Circuiti
 			pieceBox.Invalidate();
 		}
 
-		private void Form1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void FormOr_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
             if (e.Equals(Keys.F10))
             {

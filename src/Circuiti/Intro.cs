@@ -64,7 +64,7 @@ namespace Circuiti
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Circuiti logici";
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Intro_Paint);
-            this.ResizeEnd += new System.EventHandler(this.frmMain_ResizeEnd);
+            this.ResizeEnd += new System.EventHandler(this.Intro_ResizeEnd);
             this.ResumeLayout(false);
 
         }
@@ -80,7 +80,7 @@ namespace Circuiti
 
         }
 
-        private void frmMain_SizeChanged(object sender, System.EventArgs e)
+        private void Intro_SizeChanged(object sender, System.EventArgs e)
         {
         }
 
@@ -88,7 +88,7 @@ namespace Circuiti
         /// Keeps the window at least 916 by 692 once a resize ends, so a smaller drag snaps back to
         /// that size.
         /// </summary>
-        private void frmMain_ResizeEnd(object sender, System.EventArgs e)
+        private void Intro_ResizeEnd(object sender, System.EventArgs e)
         {
             if (Width < 916)
                 Width = 916;
