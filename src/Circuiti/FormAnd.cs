@@ -15,7 +15,7 @@ namespace Circuiti
     {
         private System.ComponentModel.Container components = null;
         private System.Windows.Forms.PictureBox pieceBox;
-        private System.Windows.Forms.Panel panelOR;
+        private System.Windows.Forms.Panel panelAND;
         private System.Windows.Forms.PictureBox picInt1;
         private System.Windows.Forms.PictureBox picInt2;
         private System.Windows.Forms.PictureBox picPila;
@@ -72,13 +72,13 @@ namespace Circuiti
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormAnd));
             this.pieceBox = new System.Windows.Forms.PictureBox();
-            this.panelOR = new System.Windows.Forms.Panel();
+            this.panelAND = new System.Windows.Forms.Panel();
             this.picInt1 = new System.Windows.Forms.PictureBox();
             this.picInt2 = new System.Windows.Forms.PictureBox();
             this.picPila = new System.Windows.Forms.PictureBox();
             this.picLamp = new System.Windows.Forms.PictureBox();
             ((System.ComponentModel.ISupportInitialize)(this.pieceBox)).BeginInit();
-            this.panelOR.SuspendLayout();
+            this.panelAND.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picInt1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picInt2)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.picPila)).BeginInit();
@@ -99,19 +99,19 @@ namespace Circuiti
             this.pieceBox.Paint += new System.Windows.Forms.PaintEventHandler(this.pieceBox_Paint);
             this.pieceBox.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pieceBox_MouseUp);
             // 
-            // panelOR
+            // panelAND
             // 
-            this.panelOR.BackColor = System.Drawing.Color.Black;
-            this.panelOR.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panelOR.Controls.Add(this.picInt1);
-            this.panelOR.Controls.Add(this.picInt2);
-            this.panelOR.Controls.Add(this.picPila);
-            this.panelOR.Controls.Add(this.picLamp);
-            this.panelOR.Location = new System.Drawing.Point(32, 292);
-            this.panelOR.Name = "panelOR";
-            this.panelOR.Size = new System.Drawing.Size(148, 172);
-            this.panelOR.TabIndex = 14;
-            this.panelOR.Paint += new System.Windows.Forms.PaintEventHandler(this.panelOR_Paint);
+            this.panelAND.BackColor = System.Drawing.Color.Black;
+            this.panelAND.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panelAND.Controls.Add(this.picInt1);
+            this.panelAND.Controls.Add(this.picInt2);
+            this.panelAND.Controls.Add(this.picPila);
+            this.panelAND.Controls.Add(this.picLamp);
+            this.panelAND.Location = new System.Drawing.Point(32, 292);
+            this.panelAND.Name = "panelAND";
+            this.panelAND.Size = new System.Drawing.Size(148, 172);
+            this.panelAND.TabIndex = 14;
+            this.panelAND.Paint += new System.Windows.Forms.PaintEventHandler(this.panelAND_Paint);
             // 
             // picInt1
             // 
@@ -160,14 +160,14 @@ namespace Circuiti
             this.BackgroundImage = global::Circuiti.Properties.Resources.img103;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.ClientSize = new System.Drawing.Size(910, 664);
-            this.Controls.Add(this.panelOR);
+            this.Controls.Add(this.panelAND);
             this.Controls.Add(this.pieceBox);
             this.Name = "FormAnd";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Circuito \"AND\"";
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.FormAnd_Paint);
             ((System.ComponentModel.ISupportInitialize)(this.pieceBox)).EndInit();
-            this.panelOR.ResumeLayout(false);
+            this.panelAND.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picInt1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picInt2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.picPila)).EndInit();
@@ -412,7 +412,7 @@ namespace Circuiti
             }
         }
 
-        private void panelOR_Paint(object sender, PaintEventArgs e)
+        private void panelAND_Paint(object sender, PaintEventArgs e)
         {
             Graphics formGraphics = e.Graphics;
             Pen myPen = new Pen(Brushes.Red, 3);

@@ -99,7 +99,7 @@ namespace Circuiti.Tests
 
         static void AssertPanel(Form form, string switch1, string switch2, string lamp)
         {
-            Control panel = form.Controls["panelOR"];
+            Control panel = form.Controls[form is FormOr ? "panelOR" : "panelAND"];
             Assert.AreSame(Field(form, switch1), ((PictureBox)panel.Controls["picInt1"]).Image, "switch 1");
             Assert.AreSame(Field(form, switch2), ((PictureBox)panel.Controls["picInt2"]).Image, "switch 2");
             Assert.AreSame(Field(form, lamp), ((PictureBox)panel.Controls["picLamp"]).Image, "lamp");
