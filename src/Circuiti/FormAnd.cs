@@ -34,7 +34,7 @@ namespace Circuiti
         /// <summary>
         /// A permutation of 0..3, where entry i is the slot of car i along the bottom.
         /// </summary>
-        int[] array1;
+        int[] carSlots;
         Rectangle stop0;
         Rectangle stop1;
         Rectangle finale;
@@ -187,10 +187,10 @@ namespace Circuiti
             // The top band is 200 high and spans the form. Dropping a car here ends the round.
             finale = new Rectangle(new Point(0, 0), new Size(this.Width, 200));
             regione2 = new Region(finale);
-            array1 = new int[4];
+            carSlots = new int[4];
 
             // Identity first, then shuffle, so the cars start in a random order of slots.
-            for (int j = 0; j < 4; j++) array1[j] = j;
+            for (int j = 0; j < 4; j++) carSlots[j] = j;
             Shuffle(4);
             ResetBoard();
             lampAccesa = Circuiti.Properties.Resources.accesa;
@@ -207,7 +207,7 @@ namespace Circuiti
 
         /// <summary>
         /// Swaps each of the first num entries with a random one, so num must not exceed
-        /// array1.Length, which is 4.
+        /// carSlots.Length, which is 4.
         /// </summary>
         public void Shuffle(int num)
         // Shuffles the array into a random order.
@@ -216,9 +216,9 @@ namespace Circuiti
             for (int i = 0; i < num; i++)
             {
                 int rndNum = rnd.Next(num);
-                int tempVal = array1[i];
-                array1[i] = array1[rndNum];
-                array1[rndNum] = tempVal;
+                int tempVal = carSlots[i];
+                carSlots[i] = carSlots[rndNum];
+                carSlots[rndNum] = tempVal;
             }
         }
         private void ResetBoard()
@@ -237,7 +237,7 @@ namespace Circuiti
             {
                 // The second argument is 190 times the slot, so slot 2 gives 380. The third is
                 // Height - 150 for every car.
-                p = new ChessPiece(i, 190 * array1[i], this.Height - 150, bm);
+                p = new ChessPiece(i, 190 * carSlots[i], this.Height - 150, bm);
                 chessPieces.Add(p);
 
             }

@@ -52,11 +52,11 @@ namespace Circuiti
 			finale = new Rectangle(new Point(0,0), new Size(this.Width,200));
 			regione2 = new Region(finale);
 
-			array1 = new int[4];
+			carSlots = new int[4];
 
-			for(int m=0; m<4; m++){ array1[m] = m; }
+			for(int m=0; m<4; m++){ carSlots[m] = m; }
 
-			// ResetBoard reads array1, so the slots must be shuffled before it runs.
+			// ResetBoard reads carSlots, so the slots must be shuffled before it runs.
 			Shuffle(4);
 
 			ResetBoard();
@@ -80,7 +80,7 @@ namespace Circuiti
 		private Image lampSpenta;
 		private Image intAcceso;
 		private Image intSpento;
-        private int[] array1;
+        private int[] carSlots;
 		private Rectangle stop0;
 		private Rectangle stop1;
 		private Rectangle finale;
@@ -95,9 +95,9 @@ namespace Circuiti
 			for(int i = 0; i < num; i++)
 			{
 				int r = random.Next(num);				
-				int temp = array1[i];
-				array1[i] = array1[r];
-				array1[r] = temp;
+				int temp = carSlots[i];
+				carSlots[i] = carSlots[r];
+				carSlots[r] = temp;
 				
 			}
 		}
@@ -114,9 +114,9 @@ namespace Circuiti
 				
 			for (int i=0; i < 4; i++) 
 			{
-				// Each car takes a shuffled slot 0–3 in array1, giving x positions of 0, 190, 380
+				// Each car takes a shuffled slot 0–3 in carSlots, giving x positions of 0, 190, 380
 				// or 570.
-				thePiece = new ChessPiece(i, 190*(array1[i]), this.Height-150, (Bitmap)myImage);
+				thePiece = new ChessPiece(i, 190*(carSlots[i]), this.Height-150, (Bitmap)myImage);
 				chessPieces.Add(thePiece);
 
 			}
@@ -488,7 +488,7 @@ namespace Circuiti
 				MessageBox.Show("Brave!");
 			}
 
-			// Any key resets and repaints the board. array1 is not reshuffled, so the cars return
+			// Any key resets and repaints the board. carSlots is not reshuffled, so the cars return
 			// to the same slots, though the image may change.
 			ResetBoard();
 			pieceBox.Invalidate();
