@@ -329,12 +329,12 @@ namespace Circuiti
             pieceBox.Cursor = System.Windows.Forms.Cursors.Default;
             if (selectedIndex > -1)
             {
-                Rectangle modifiedSpaces = GetPiece(selectedIndex).GetBounds();
+                Rectangle bounds = GetPiece(selectedIndex).GetBounds();
 
                 // Stop tests use the point 25,30 inside the car's top-left corner, not the pointer
                 // position.
-                int xRef = modifiedSpaces.X;
-                int yRef = modifiedSpaces.Y;
+                int xRef = bounds.X;
+                int yRef = bounds.Y;
 
                 // The stop rectangles and the top band don't overlap, so at most one of these
                 // blocks runs per drop. The first stop sets switch 1 only, and the lamp stays off

@@ -381,26 +381,26 @@ namespace Circuiti
 
 					// Displays the MessageBox.
 					result = MessageBox.Show(this, message, caption, buttons);
-					string prova1;
+					string finalMessage;
 			
 					if(result == DialogResult.Yes) 
 					{
 						picInt1.Image = intAcceso;
 						picLamp.Image = lampAccesa;
 						panelOR.Invalidate();
-						prova1 = "Puoi parcheggiare nel BOSCO";
+						finalMessage = "Puoi parcheggiare nel BOSCO";
 					}
 					else 
 					{
 						picInt1.Image = intSpento;
 						picLamp.Image = lampSpenta;
-						prova1 = "Vai verso il PARCHEGGIO";
+						finalMessage = "Vai verso il PARCHEGGIO";
 
 					}
 
 				
 
-					MessageBox.Show(prova1);
+					MessageBox.Show(finalMessage);
 				}
 
 				
@@ -414,13 +414,13 @@ namespace Circuiti
 					// Displays the MessageBox.
 					result = MessageBox.Show(this, message, caption, buttons);
 
-					string prova1;
+					string finalMessage;
 
 					if(result == DialogResult.Yes) 
 					{
 						picInt2.Image = intAcceso;
 						picLamp.Image = lampAccesa;
-						prova1 = "Puoi parcheggiare nel BOSCO";
+						finalMessage = "Puoi parcheggiare nel BOSCO";
 					}
 					else 
 					{
@@ -433,15 +433,15 @@ namespace Circuiti
 						if(picInt1.Image == intAcceso)
 						{
 							picLamp.Image = lampAccesa;
-							prova1 = "Puoi comunque parcheggiare nel BOSCO";
+							finalMessage = "Puoi comunque parcheggiare nel BOSCO";
 						}
 						else
 						{
-							prova1 = "Fermati nel PARCHEGGIO\ne vai a piedi nel BOSCO";
+							finalMessage = "Fermati nel PARCHEGGIO\ne vai a piedi nel BOSCO";
 						}
 					}
 
-					MessageBox.Show(prova1);
+					MessageBox.Show(finalMessage);
 
 
 				}
