@@ -100,15 +100,13 @@ namespace Circuiti
         {
             // Each click opens another non-modal OR window, so several can be open at once and
             // this form stays usable.
-            Form form2 = new FormOr();
-            form2.Show();
+            new FormOr().Show();
         }
 
         private void button2_Click(object sender, EventArgs e)
         {
             // Same for the AND window.
-            Form form2 = new FormAnd();
-            form2.Show();
+            new FormAnd().Show();
         }
 
         private void Intro_Paint(object sender, PaintEventArgs e)
